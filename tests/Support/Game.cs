@@ -1,0 +1,78 @@
+// The tests' host: a new install of the game on a fresh data folder, restarts of its stores,
+// and the scene objects that Unity's scene files would hold (created under the names the game
+// looks up, with the inspector fields it reads).
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+	protected GameTest() { Game.NewInstall(); }
+}
+
+public static class Game
+{
+	/// A first start of the game: no objects, no saves, stand-ins as they start.
+	public static void NewInstall()
+	{
+		UnityHost.Reset();
+		Application.dataPath = Path.Combine(Path.GetTempPath(), "racer-tests", Guid.NewGuid().ToString("N"));
+		Restart();
+		Globals.hasRemoveAds = false;
+		GameStateManager.menuToLoad = null;
+	}
+
+	/// What a restart of the game does to the saves: both stores are read again from their files.
+	public static void Restart()
+	{
+		fgStorage.Unload();
+		typeof(SaveHelper).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	public static GameObject Object(string name, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (tag != null) go.tag = tag;
+		return go;
+	}
+
+	/// A scene object holding a component, its public scene fields filled with blank objects.
+	public static T Add<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		T component = (T)go.AddComponent(typeof(T));
+		return component;
+	}
+
+	/// Fills the component's empty public fields of scene types with blank objects named after
+	/// the fields (children of the component's object), as the inspector would hold them.
+	public static T Fill<T>(T component) where T : Component
+	{
+		foreach (FieldInfo f in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.GetValue(component) != null) continue;
+			object blank = null;
+			if (f.FieldType == typeof(GameObject)) blank = Child(component, f.Name);
+			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
+				blank = f.FieldType == typeof(Transform) ? Child(component, f.Name).transform : Child(component, f.Name).AddComponent(f.FieldType);
+			if (blank != null) f.SetValue(component, blank);
+		}
+		return component;
+	}
+
+	static GameObject Child(Component parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	public static Camera MainCamera()
+	{
+		return Object("Main Camera", "MainCamera").AddComponent<Camera>();
+	}
+}
