@@ -65,7 +65,8 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		internal static int frameCount;
 
-		internal static void Reset() { deltaTime = 0; time = 0; realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		// A new start of the game; the device's real-time clock goes on.
+		internal static void Reset() { deltaTime = 0; time = 0; timeScale = 1; }
 
 		internal static void Advance(float dt)
 		{

@@ -24,6 +24,7 @@ public static class Game
 		Restart();
 		Globals.hasRemoveAds = false;
 		GameStateManager.menuToLoad = null;
+		GlobalMenuManager.menuTimer = 0;
 	}
 
 	/// What a restart of the game does to the saves: both stores are read again from their files.
