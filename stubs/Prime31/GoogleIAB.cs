@@ -59,9 +59,10 @@ namespace Prime31
 					if (GoogleIABManager.queryInventoryFailedEvent != null) GoogleIABManager.queryInventoryFailedEvent("query failed");
 					return;
 				}
+				// As Google Play answers: every owned purchase, and the details of the skus asked for.
 				List<GooglePurchase> purchases = new List<GooglePurchase>();
 				foreach (string id in ownedProducts)
-					if (asked.Contains(id)) purchases.Add(new GooglePurchase { productId = id, purchaseState = GooglePurchase.GooglePurchaseState.Purchased });
+					purchases.Add(new GooglePurchase { productId = id, purchaseState = GooglePurchase.GooglePurchaseState.Purchased });
 				List<GoogleSkuInfo> products = storeProducts.FindAll(p => asked.Contains(p.productId));
 				if (GoogleIABManager.queryInventorySucceededEvent != null) GoogleIABManager.queryInventorySucceededEvent(purchases, products);
 			});

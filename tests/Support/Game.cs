@@ -23,6 +23,7 @@ public static class Game
 		Application.dataPath = Path.Combine(Path.GetTempPath(), "racer-tests", Guid.NewGuid().ToString("N"));
 		Restart();
 		Globals.hasRemoveAds = false;
+		Globals.premiumCarPricesLoaded = false;
 		GameStateManager.menuToLoad = null;
 		GlobalMenuManager.menuTimer = 0;
 	}

@@ -48,6 +48,15 @@ public static class Scenes
 		Input.keysDown.Remove(key);
 	}
 
+	/// The first scene: billing's listener (kept across levels) and InitAndGoToMenu, run until
+	/// the menu is loaded.
+	public static void Boot()
+	{
+		new GameObject("MyIABEventListener").AddComponent<MyIABEventListener>();
+		new GameObject("InitAndGoToMenu").AddComponent<InitAndGoToMenu>();
+		UnityHost.Run(2.1f);
+	}
+
 	public static SoundManager Sound() { return Make<SoundManager>("SoundManager"); }
 	public static GlobalMenuManager MenuTimer() { return Make<GlobalMenuManager>("GlobalMenuManager"); }
 
