@@ -215,7 +215,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C8_ASecondOkWithinTheDebounceIsIgnored()
+	public void B7_ASecondOkWithinTheDebounceIsIgnored()
 	{
 		Money(10000);
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000);

@@ -55,6 +55,7 @@ namespace UnityEngine
 			SystemInfo.deviceModel = ""; SystemInfo.operatingSystem = "";
 			RenderSettings.ambientLight = new Color(0, 0, 0, 0);
 			Debug.logged.Clear();
+			errors.Clear();
 			Prime31.GoogleIAB.Reset();
 			Prime31.PlayGameServices.Reset();
 			Chartboost.Reset();
@@ -154,14 +155,18 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
 			object result;
 			try { result = m.Invoke(b, args); }
-			catch (TargetInvocationException e) { ExceptionDispatchInfoThrow(e.InnerException); throw; }
+			catch (TargetInvocationException e) { Fail(e.InnerException); return true; }
 			if (result is IEnumerator && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, (IEnumerator)result);
 			return true;
 		}
 
-		static void ExceptionDispatchInfoThrow(Exception e)
+		// As Unity does, an exception in a script is logged and the frame goes on.
+		internal static List<Exception> errors = new List<Exception>();
+
+		static void Fail(Exception e)
 		{
-			System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw();
+			errors.Add(e);
+			Debug.LogError(e);
 		}
 
 		internal static void Wake(Behaviour b)
@@ -233,7 +238,10 @@ namespace UnityEngine
 			{
 				if (c.owner.destroyed || !coroutines.Contains(c)) return;
 				IEnumerator top = c.stack.Peek();
-				if (!top.MoveNext()) { c.stack.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Fail(e); coroutines.Remove(c); return; }
+				if (!more) { c.stack.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
 				if (y is WaitForSeconds) c.resumeAt = Time.time + ((WaitForSeconds)y).seconds;

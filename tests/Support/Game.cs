@@ -9,9 +9,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected GameTest() { Game.NewInstall(); }
+	// A script's exception is logged by the engine and the game goes on; a test fails on it.
+	public void Dispose() { Assert.Empty(UnityHost.errors); }
 }
 
 public static class Game

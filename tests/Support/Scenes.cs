@@ -53,6 +53,11 @@ public static class Scenes
 	public static void Boot()
 	{
 		new GameObject("MyIABEventListener").AddComponent<MyIABEventListener>();
+		new GameObject("MyGameCenterManagerGlobal").AddComponent<MyGameCenterManagerGlobal>();
+		new GameObject("MyQuestManager").AddComponent<MyQuestManager>();
+		new GameObject("MyChartboostManager").AddComponent<MyChartboostManager>();
+		new GameObject("MyAdColonyManager").AddComponent<MyAdColonyManager>();
+		new GameObject("MyUnityAdsManager").AddComponent<MyUnityAdsManager>();
 		new GameObject("InitAndGoToMenu").AddComponent<InitAndGoToMenu>();
 		UnityHost.Run(2.1f);
 	}
@@ -64,6 +69,16 @@ public static class Scenes
 	{
 		shop = Make<ShopManager>("ShopManager");
 		return new Component[] { shop, Make<MyIABGUIManager>("MyIABGUIManager") };
+	}
+
+	/// The "menu" scene.
+	public static MManager OpenMenu()
+	{
+		Application.LoadLevel("menu");
+		Game.MainCamera().gameObject.AddComponent<CameraMoov>();
+		MManager menu = Make<MManager>("MManager");
+		Open(Make<LocalizeAtlas>("LocalizeAtlas"), Sound(), MenuTimer(), menu);
+		return menu;
 	}
 
 	public class Garage
