@@ -2,6 +2,7 @@
 // and the scene objects that Unity's scene files would hold (created under the names the game
 // looks up, with the inspector fields it reads).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -18,16 +19,27 @@ public abstract class GameTest : IDisposable
 
 public static class Game
 {
-	/// A first start of the game: no objects, no saves, stand-ins as they start.
+	static Dictionary<FieldInfo, object> initialStatics;
+
+	/// A first start of the game: no objects, no saves, stand-ins as they start, and the game's
+	/// static fields as a new process has them.
 	public static void NewInstall()
 	{
 		UnityHost.Reset();
+		if (initialStatics == null)
+		{
+			initialStatics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameStateManager).Assembly.GetTypes())
+			{
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsInitOnly && !f.IsLiteral) initialStatics[f] = f.GetValue(null);
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> f in initialStatics) f.Key.SetValue(null, f.Value);
 		Application.dataPath = Path.Combine(Path.GetTempPath(), "racer-tests", Guid.NewGuid().ToString("N"));
 		Restart();
-		Globals.hasRemoveAds = false;
-		Globals.premiumCarPricesLoaded = false;
-		GameStateManager.menuToLoad = null;
-		GlobalMenuManager.menuTimer = 0;
+		Localization.language = "English";
 	}
 
 	/// What a restart of the game does to the saves: both stores are read again from their files.

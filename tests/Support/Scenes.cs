@@ -81,6 +81,20 @@ public static class Scenes
 		return menu;
 	}
 
+	/// The "gamemode" scene.
+	public static GameModeOSDManager OpenGameMode(out ShopManager shop)
+	{
+		Application.LoadLevel("gamemode");
+		Game.MainCamera();
+		List<Component> scene = new List<Component> { Sound(), MenuTimer() };
+		scene.AddRange(Shop(out shop));
+		GameModeOSDManager modes = Make<GameModeOSDManager>("GameModeOSDManager");
+		scene.Add(Make<FreeStuffManager>("FreeStuffManager"));
+		scene.Add(modes);
+		Open(scene.ToArray());
+		return modes;
+	}
+
 	public class Garage
 	{
 		public CarSelectOSDManager osd;
