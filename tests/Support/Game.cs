@@ -73,6 +73,7 @@ public static class Game
 			if (f.GetValue(component) != null) continue;
 			object blank = null;
 			if (f.FieldType == typeof(GameObject)) blank = Child(component, f.Name);
+			else if (f.FieldType == typeof(AudioClip[])) blank = new[] { new AudioClip(), new AudioClip() };
 			else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
 				blank = f.FieldType == typeof(Transform) ? Child(component, f.Name).transform : Child(component, f.Name).AddComponent(f.FieldType);
 			if (blank != null) f.SetValue(component, blank);
