@@ -88,3 +88,75 @@ public class RaceDrivingTests : GameTest
 		Assert.True(race.car.getPosX() < -3);
 	}
 }
+
+public class RaceScoreTests : GameTest
+{
+	[Fact]
+	public void F4_SpeedOvertakesCombosAndTheOppositeLaneScore()
+	{
+		SaveGameManager.saveAccelerationMode("AUTO");
+		GameStateManager.carSpeed = 70;
+		RaceScene.Race race = RaceTests.Begin(GameMode.SPRINT, DifficultyMode.CIFT_YON);
+		UnityHost.Run(8f);
+		Assert.True(race.car.getSpeed() >= 100);
+		Assert.True(HUDManager.curScore > 0);
+		Assert.Equal(0f, GameObject.Find("Panel_TopSpeed").transform.localPosition.x, 1);
+
+		float before = HUDManager.curScore;
+		race.hud.playWow(0, race.car.getSpeed());
+		race.hud.playWow(10, race.car.getSpeed());
+		Assert.True(HUDManager.curScore >= before + 100 + 200 + 2500);
+		Assert.Equal("2", race.Label("Value_Combo"));
+
+		Input.accelerationValue = new Vector3(-0.3f, 0, 0);
+		while (race.car.getPosX() > -8) UnityHost.Step();
+		Input.accelerationValue = Vector3.zero;
+		UnityHost.Run(1f);
+		Assert.True(float.Parse(race.Label("Value_Opposite"), System.Globalization.CultureInfo.InvariantCulture) > 0.5f);
+	}
+}
+
+public class RaceGameOverTests : GameTest
+{
+	[Fact]
+	public void F7_TimeUpCountsTheResultsAndSavesMoneyAndTheModesBest()
+	{
+		SaveGameManager.saveAccelerationMode("AUTO");
+		SaveGameManager.saveTotalMoney(1000, true);
+		SaveGameManager.saveBestSprintScoreNormal(999999);
+		Chartboost.hasFill = true;
+		MyChartboostManager.cacheInterstitial();
+		RaceScene.Race race = RaceTests.Begin(GameMode.TIME_ATTACK);
+		Assert.Equal(1.4f, Globals.timesGamePlayedAfterAd);
+		race.hud.playWow(0, race.car.getSpeed());
+		UnityHost.Run(100f, 0.05f);
+		Assert.Equal(GameState.FINISHED, GameStateManager.gameState);
+		UnityHost.Run(6f);
+
+		int earned = int.Parse(race.Label("Value_Total"));
+		Assert.True(earned > 0);
+		Assert.Equal("1", race.Label("Value_Close_Overtakes"));
+		Assert.Equal(1000 + earned, SaveGameManager.getTotalMoney());
+		Assert.Equal(float.Parse(race.Label("Label_FINAL_SCORE")), SaveGameManager.getBestTimeAttackScoreNormal());
+		Assert.Equal(999999f, SaveGameManager.getBestSprintScoreNormal());
+		Assert.Single(Chartboost.shown);
+		Assert.Equal(0f, Globals.timesGamePlayedAfterAd);
+		Assert.Equal(new Vector3(-150, -300, 0), GameObject.Find("MainMenu_Button_AfterGame").transform.localPosition);
+		Assert.True(GameObject.Find("Panel_Top_Right_Money") != null);
+	}
+
+	[Fact]
+	public void F7_ADailyRaceEndsWithItsCashBonus()
+	{
+		RaceScene.Race race = RaceTests.Begin(GameMode.DAILY);
+		race.hud.playWow(0, race.car.getSpeed());
+		UnityHost.Run(0.3f);
+		race.hud.playWow(0, race.car.getSpeed());
+		UnityHost.Run(100f, 0.05f);
+		UnityHost.Run(4f);
+
+		Assert.Equal("100", race.Label("Value_Daily_Cash"));
+		Assert.Equal(100, SaveGameManager.getTotalMoney());
+		Assert.True(SecureSaveGameManager.getNextDailyDate() > System.DateTime.Now);
+	}
+}
