@@ -160,3 +160,105 @@ public class RaceGameOverTests : GameTest
 		Assert.True(SecureSaveGameManager.getNextDailyDate() > System.DateTime.Now);
 	}
 }
+
+public class RacePauseTests : GameTest
+{
+	[Fact]
+	public void F8_PauseOptionsAndResumeWithACountdown()
+	{
+		SaveGameManager.saveAccelerationMode("MANUAL");
+		RaceScene.Race race = RaceTests.Begin();
+		race.hud.pausePressed();
+		UnityHost.Run(0.5f);
+		Assert.True(Time.timeScale < 0.001f);
+		Assert.True(GameObject.Find("Panel_Buttons").activeSelf);
+
+		race.hud.optionsPressed();
+		Assert.True(GameObject.Find("Panel_Options").activeSelf);
+		race.sound.setSoundVolume(0.2f);
+		race.hud.steeringTypePressed();
+		race.hud.accelerationTypePressed();
+		race.hud.optionsOKPressed();
+		Assert.Equal("3", race.Label("Countdown"));
+		UnityHost.Run(1.2f);
+		Assert.Equal("1", race.Label("Countdown"));
+		UnityHost.Run(0.5f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.2f, SaveGameManager.getSoundVolume());
+		Assert.Equal("TOUCH", SaveGameManager.getSteeringMode());
+		Assert.Equal("AUTO", SaveGameManager.getAccelerationMode());
+	}
+
+	[Fact]
+	public void F8_RestartMainMenuAndGarageGoThroughTheLoader()
+	{
+		RaceScene.Race race = RaceTests.Begin();
+		race.hud.pausePressed();
+		UnityHost.Run(0.5f);
+		race.hud.restartPressed();
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("restart", GameStateManager.menuToLoad);
+		Assert.Equal("menu_loader", Application.loadedLevelName);
+
+		race = RaceTests.Begin();
+		race.hud.mainMenuPressed();
+		Assert.Equal("menu", GameStateManager.menuToLoad);
+		race = RaceTests.Begin();
+		race.hud.garagePressed();
+		Assert.Equal("carselect_new", GameStateManager.menuToLoad);
+		Assert.Equal("menu_loader", Application.loadedLevelName);
+	}
+}
+
+public class RaceRewardTests : GameTest
+{
+	[Fact]
+	public void F9_AFullyWatchedVideoPays500AndShareAndLeaderboardsWork()
+	{
+		Scenes.Boot();
+		AdColony.videoAvailable = true;
+		RaceScene.Race race = RaceTests.Begin();
+		MyVideoAdManager.curVideoAd = 0;
+		race.hud.watchVideo500Pressed();
+		AdColony.EndVideo(false);
+		Assert.Equal("Watch the whole video to get your reward.", race.Label("Label_Vungle_Success"));
+		Assert.Equal(0, SaveGameManager.getTotalMoney());
+		race.hud.vungleRewardBackPressed();
+
+		MyVideoAdManager.curVideoAd = 0;
+		race.hud.watchVideo500Pressed();
+		AdColony.EndVideo(true);
+		Assert.Equal(500, SaveGameManager.getTotalMoney());
+		Assert.Equal("You earned 500 cash!", race.Label("Label_Vungle_Success"));
+		Assert.True(GameObject.Find("Panel_Vungle_Reward").activeSelf);
+
+		race.hud.shareScreenPressed();
+		UnityHost.Step();
+		Assert.Contains("#BlockyTrafficRacer", race.Find<AndroidNativeShare>("AndroidNativeShare").shared[0]);
+		race.hud.ggsLeaderboardsPressed();
+		Assert.Contains("leaderboard LEADERBOARD_ID_HIGH_SCORE", Prime31.PlayGameServices.shown);
+	}
+
+	[Fact]
+	public void D4_TheRacesCashDoublerOfferOpensWithTheStoresAnswer()
+	{
+		Prime31.GoogleIAB.storeProducts.Add(new Prime31.GoogleSkuInfo { productId = Globals.CASH_DOUBLER, price = "$1.99" });
+		Scenes.Boot();
+		RaceScene.Race race = RaceTests.Begin();
+		race.hud.openDoubleCashPressed();
+		UnityHost.Step();
+		Assert.True(GameObject.Find("Panel_Cash_Doubler").activeSelf);
+		Assert.True(race.Find<UIButton>("Buy_CashDoubler_Button").isEnabled);
+
+		Prime31.GoogleIAB.willPay = true;
+		race.shop.buyDoubleCashPressed();
+		UnityHost.Step();
+		Assert.True(SecureSaveGameManager.getHasDoubleCash());
+		Assert.Null(GameObject.Find("CashDoubler_Button_AfterGame"));
+
+		Prime31.GoogleIAB.queryFails = true;
+		race.hud.openDoubleCashPressed();
+		UnityHost.Step();
+		Assert.False(race.Find<UIButton>("Buy_CashDoubler_Button").isEnabled);
+	}
+}
