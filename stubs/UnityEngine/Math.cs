@@ -138,8 +138,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random source = new System.Random();
-		// The host may reseed it for a repeatable run.
-		public static void InitState(int seed) { source = new System.Random(seed); }
+		// The host seeds it for a repeatable run.
+		internal static void Seed(int seed) { source = new System.Random(seed); }
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
 	}

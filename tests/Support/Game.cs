@@ -40,6 +40,7 @@ public static class Game
 		Application.dataPath = Path.Combine(Path.GetTempPath(), "racer-tests", Guid.NewGuid().ToString("N"));
 		Restart();
 		Localization.language = "English";
+		UnityEngine.Random.Seed(1);
 	}
 
 	/// What a restart of the game does to the saves: both stores are read again from their files.

@@ -62,9 +62,63 @@ public static class RaceScene
 		Child(body, "Spotlight").AddComponent<Light>();
 		Game.Fill(body.AddComponent<CarMover>());
 		body.AddComponent<BoxCollider>();
-		body.AddComponent<CarCollisionDetector>();
+		Game.Fill(body.AddComponent<CarCollisionDetector>());
 		Game.Fill(body.AddComponent<AmbulanceController>());
+		body.AddComponent<CarCrashedMover>().enabled = false;
+		// wheels, shadow and skids that WheelMover and SkidManager follow
+		foreach (string dummy in new[] { "front_left_dummy", "front_right_dummy", "rear_left_dummy", "rear_right_dummy", "shadow_dummy", "wheel_FL", "wheel_FR", "wheel_RL", "wheel_RR", "skid_left", "skid_right" })
+			Child(body, dummy);
+		foreach (string wheel in new[] { "front_left", "front_right", "rear_left", "rear_right", "shadow_car" })
+			Child(root, wheel);
+		Child(root, "particle_skid_smoke_left").AddComponent<ParticleSystem>();
+		Child(root, "particle_skid_smoke_right").AddComponent<ParticleSystem>();
+		body.AddComponent<WheelMover>();
+		body.AddComponent<SkidManager>();
 		return root;
+	}
+
+	/// A traffic car prefab, as the spawner's inspector holds them: its triggers, signals, stops
+	/// and flares.
+	public static Transform TrafficPrefab(int no, bool ambulance = false)
+	{
+		GameObject root = UnityHost.Asset(new GameObject("traffic" + no));
+		root.AddComponent<Renderer>();
+		foreach (string part in new[] { "tr_light_ground", "shadow", "left_flare", "right_flare", "left_flare_mirror", "right_flare_mirror", "front_left_flare", "front_right_flare", "front_left_flare_mirror", "front_right_flare_mirror" })
+			Child(root, part).AddComponent<Renderer>();
+		foreach (string side in new[] { "left", "right" })
+		{
+			GameObject signal = Child(root, "signal_" + side);
+			signal.AddComponent<Renderer>();
+			signal.AddComponent<SignalBlinker>();
+			Child(Child(root, "stop_" + side), side + "_flare_mirror");
+			GameObject trigger = Child(root, side + "_trigger");
+			trigger.tag = side + "_trigger";
+			trigger.AddComponent<BoxCollider>();
+		}
+		GameObject back = Child(root, "back_trigger");
+		back.tag = "back_trigger";
+		back.AddComponent<BoxCollider>();
+		back.AddComponent<BackTrigger>();
+		GameObject front = Child(root, "front_trigger");
+		front.tag = "front_trigger";
+		front.AddComponent<BoxCollider>();
+		front.AddComponent<FrontTrigger>();
+		if (ambulance)
+		{
+			Child(root, "siren").AddComponent<AudioSource>();
+			Game.Fill(root.AddComponent<AmbulanceController>());
+		}
+		TrafficMover mover = root.AddComponent<TrafficMover>();
+		mover.halfWidth = 4; mover.frontLength = 10; mover.backLength = 10; mover.hornType = 1; mover.isAmbulance = ambulance;
+		root.AddComponent<TrafficCrashedMover>().enabled = false;
+		return root.transform;
+	}
+
+	/// What Unity's physics sends when two trigger colliders meet (or stay, or part).
+	public static void Touch(GameObject a, GameObject b, string message = "OnTriggerEnter")
+	{
+		a.SendMessage(message, b.collider, SendMessageOptions.DontRequireReceiver);
+		b.SendMessage(message, a.collider, SendMessageOptions.DontRequireReceiver);
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -84,7 +138,7 @@ public static class RaceScene
 
 	/// Opens the level of GameStateManager.selectedLevel as the loader does, with the car of
 	/// GameStateManager.selectedCarNo, and runs its first frame.
-	public static Race Open()
+	public static Race Open(params Transform[] traffics)
 	{
 		Application.LoadLevel(GameStateManager.getSelectedLevelName());
 		if (UnityEngine.Resources.Load("cars/car" + (GameStateManager.gameMode == GameMode.DAILY ? "_daily1" : GameStateManager.selectedCarNo.ToString())) == null)
@@ -110,7 +164,7 @@ public static class RaceScene
 		List<Component> scene = new List<Component> { Game.Fill(camera.AddComponent<CameraShakerMover>()), Scenes.Sound() };
 		scene.AddRange(Scenes.Shop(out race.shop));
 		RandomCarSpawner spawner = Scenes.Make<RandomCarSpawner>("RandomCarSpawner");
-		spawner.traffics = new Transform[0];
+		spawner.traffics = traffics;
 		spawner.lanes = new float[] { -30, -10, 10, 30 };
 		race.state = Scenes.Make<GameStateManager>("GameStateManager");
 		race.hud = Scenes.Make<HUDManager>("HUDManager");
