@@ -82,6 +82,14 @@ namespace UnityEngine
 			return asset;
 		}
 
+		/// Loads a scene's objects as Unity does: all are active before the first Awake runs.
+		public static void LoadScene(params GameObject[] scene)
+		{
+			List<List<Behaviour>> before = new List<List<Behaviour>>();
+			foreach (GameObject go in scene) { before.Add(LiveBehaviours(go)); go.activeSelfFlag = true; }
+			for (int i = 0; i < scene.Length; i++) ActivationChanged(scene[i], before[i]);
+		}
+
 		/// Steps one frame of dt seconds (of real time; scaled by Time.timeScale for game time).
 		public static void Step(float dt = 1f / 60f)
 		{

@@ -77,6 +77,43 @@ public static class RaceScene
 		return root;
 	}
 
+	/// The police chase's suspect prefabs "aiCars/aiCar0".."aiCar4": a body tagged "body_ai" with
+	/// its mover and wheels (enabled when summoned) and the triggers the player rams.
+	public static void SuspectPrefabs()
+	{
+		for (int no = 0; no < 5; no++)
+		{
+			GameObject root = UnityHost.AddResource("aiCars/aiCar" + no, new GameObject("aiCar" + no));
+			GameObject body = Child(root, "aiCarBody" + no);
+			body.tag = "body_ai";
+			body.AddComponent<Renderer>().materials = new[] { new Material { name = "ai_body" } };
+			Child(Child(body, "stop_left_opponent"), "left_flare_mirror");
+			Child(Child(body, "stop_right_opponent"), "right_flare_mirror");
+			Child(body, "left_flare_mirror");
+			Child(body, "right_flare_mirror");
+			Child(body, "Spotlight_opponent").AddComponent<Light>();
+			Child(body, "aiEngineAudioSource").AddComponent<AudioSource>();
+			foreach (string dummy in new[] { "front_left_dummy_opponent", "front_right_dummy_opponent", "rear_left_dummy_opponent", "rear_right_dummy_opponent", "shadow_dummy_opponent" })
+				Child(body, dummy);
+			foreach (string wheel in new[] { "front_left_opponent", "front_right_opponent", "rear_left_opponent", "rear_right_opponent", "shadow_car_opponent" })
+				Child(root, wheel);
+			foreach (string side in new[] { "left_trigger", "right_trigger", "back_trigger" })
+			{
+				GameObject trigger = Child(body, side);
+				trigger.tag = side;
+				trigger.AddComponent<BoxCollider>();
+			}
+			CarMover mover = Game.Fill(body.AddComponent<CarMover>());
+			mover.isAI = true;
+			mover.aiColor = new Color(1, 0, 0);
+			mover.enabled = false;
+			WheelMover wheels = body.AddComponent<WheelMover>();
+			wheels.isAI = true;
+			wheels.enabled = false;
+			body.AddComponent<CarCollisionDetectorAI>();
+		}
+	}
+
 	/// A traffic car prefab, as the spawner's inspector holds them: its triggers, signals, stops
 	/// and flares.
 	public static Transform TrafficPrefab(int no, bool ambulance = false)

@@ -18,7 +18,7 @@ public static class Scenes
 	/// Loads the level, wakes the objects in order and runs the first frame (their Start).
 	public static void Open(params Component[] objects)
 	{
-		foreach (Component c in objects) c.gameObject.SetActive(true);
+		UnityHost.LoadScene(System.Array.ConvertAll(objects, c => c.gameObject));
 		UnityHost.Step();
 	}
 
