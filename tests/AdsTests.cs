@@ -1,0 +1,107 @@
+// Jobs G1–G3: ads between games, rewarded videos, Play Games.
+using Prime31;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using GoogleMobileAds.Api;
+using Xunit;
+
+public class AdsTests : GameTest
+{
+	[Fact]
+	public void G1_InterstitialsTakeTurnsAndNoneShowWithRemoveAdsOrWhenTheOrganizerSaysNo()
+	{
+		Chartboost.hasFill = true;
+		InterstitialAd.hasFill = true;
+		Scenes.Boot();
+		Globals.timesGamePlayedAfterAd = 2;
+		MyPopupAdsManager.showInterstitial();
+		Assert.Single(Chartboost.shown);
+		Assert.Empty(InterstitialAd.shown);
+		Assert.Equal(0f, Globals.timesGamePlayedAfterAd);
+
+		MyPopupAdsManager.cacheInterstitials();
+		MyPopupAdsManager.showInterstitial();
+		Assert.Single(Chartboost.shown);
+		Assert.Single(InterstitialAd.shown);
+
+		MyPopupAdsManager.cacheInterstitials();
+		AdOrganizer.canShowAds = false;
+		Globals.timesGamePlayedAfterAd = 2;
+		MyPopupAdsManager.showInterstitial();
+		Assert.Equal(2f, Globals.timesGamePlayedAfterAd);
+		AdOrganizer.canShowAds = true;
+		Globals.hasRemoveAds = true;
+		MyPopupAdsManager.showInterstitial();
+		Assert.Single(Chartboost.shown);
+		Assert.Single(InterstitialAd.shown);
+	}
+
+	[Fact]
+	public void G2_VideosAlternateNetworksAndTheFinishPaysTheScenesManager()
+	{
+		Scenes.Boot();
+		AdColony.videoAvailable = true;
+		Advertisement.ready = true;
+		ShopManager shop;
+		Scenes.OpenGameMode(out shop);
+		FreeStuffManager freeStuff = GameObject.Find("FreeStuffManager").GetComponent<FreeStuffManager>();
+		MyVideoAdManager.curVideoAd = 0;
+		freeStuff.watchVideoButtonPressed();
+		freeStuff.watchVideoButtonPressed();
+		Assert.Single(AdColony.shown);
+		Assert.Single(Advertisement.shown);
+
+		Advertisement.EndAd(ShowResult.Finished);
+		Assert.Equal(500, SaveGameManager.getTotalMoney());
+		Advertisement.EndAd(ShowResult.Skipped);
+		AdColony.EndVideo(false);
+		Assert.Equal(500, SaveGameManager.getTotalMoney());
+	}
+
+	[Fact]
+	public void G2_WithNoVideoNothingIsShown()
+	{
+		Scenes.Boot();
+		ShopManager shop;
+		Scenes.OpenGameMode(out shop);
+		FreeStuffManager freeStuff = GameObject.Find("FreeStuffManager").GetComponent<FreeStuffManager>();
+		Assert.False(freeStuff.watchButton.isEnabled);
+		Assert.False(MyVideoAdManager.isAdAvailable());
+		UnityHost.Run(3.5f);
+		Assert.False(freeStuff.watchButton.isEnabled);
+		AdColony.videoAvailable = true;
+		UnityHost.Run(3f);
+		Assert.True(freeStuff.watchButton.isEnabled);
+		Assert.Empty(AdColony.shown);
+	}
+
+	[Fact]
+	public void G3_SignInEventsScoresQuestsAndRewards()
+	{
+		Scenes.Boot();
+		Assert.False(SecureSaveGameManager.getWillAuthGoogle());
+
+		PlayGameServices.canSignIn = true;
+		PlayGameServices.authenticate();
+		UnityHost.Step();
+		Assert.True(SecureSaveGameManager.getWillAuthGoogle());
+		MyGameCenterManagerGlobal.postScore(30000);
+		MyGameCenterManagerGlobal.scoreAchievements(30000);
+		Assert.Equal(30000, PlayGameServices.scores[0].Value);
+		Assert.Equal(new[] { "ACHIEVEMENT_ID_SCORE_10000", "ACHIEVEMENT_ID_SCORE_25000" }, PlayGameServices.achievements);
+
+		MyQuestManager.incrementOvertakeEvent(3);
+		MyQuestManager.incrementOvertakeEvent(2);
+		MyQuestManager.incrementDistanceDrivenEvent(1.5f);
+		Assert.Equal(5, PlayGameServices.events["EVENT_ID_OVERTAKES"]);
+		Assert.Equal(1500, PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN"]);
+
+		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "1500", stateEnum = GPGQuestMilestoneState.CLAIMED });
+		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "not a number" });
+		Assert.Equal(1500, SaveGameManager.getTotalMoney());
+
+		Application.LoadLevel("menu");
+		GPGManager.questCompletedEvent(new GPGQuest { questId = "quest1" });
+		Assert.Contains("quest quest1", PlayGameServices.shown);
+	}
+}
