@@ -96,7 +96,7 @@ public class AdsTests : GameTest
 		Assert.Equal(5, PlayGameServices.events["EVENT_ID_OVERTAKES"]);
 		Assert.Equal(1500, PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN"]);
 
-		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "1500", stateEnum = GPGQuestMilestoneState.CLAIMED });
+		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "1500" });
 		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "not a number" });
 		Assert.Equal(1500, SaveGameManager.getTotalMoney());
 

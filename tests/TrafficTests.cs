@@ -287,8 +287,8 @@ public class WorldTests : GameTest
 		Assert.NotNull(GameObject.Find("snow_low_2(Clone)"));
 		float first = set.yolParcalari[0].position.z;
 		UnityHost.Run(1f);
-		Assert.Equal(8, GameObject.Find("snow_splash_dummy_FL").transform.childCount + GameObject.Find("snow_splash_dummy_FR").transform.childCount
-			+ GameObject.Find("snow_splash_dummy_RL").transform.childCount + GameObject.Find("snow_splash_dummy_RR").transform.childCount);
+		Assert.Equal(8, GameObject.Find("snow_splash_dummy_FL").transform.children.Count + GameObject.Find("snow_splash_dummy_FR").transform.children.Count
+			+ GameObject.Find("snow_splash_dummy_RL").transform.children.Count + GameObject.Find("snow_splash_dummy_RR").transform.children.Count);
 		Assert.Equal(first + 600, set.yolParcalari[0].position.z, 1);
 		Assert.True(GameStateManager.graphicsWarmedUp);
 		Assert.True(Globals.trafficWarmedUp);

@@ -13,7 +13,7 @@ namespace GoogleMobileAds.Api
 	}
 
 	public enum AdSize { SmartBanner = 0 }
-	public enum AdPosition { Top = 0, Bottom = 1 }
+	public enum AdPosition { Top = 0 }
 
 	public class InterstitialAd
 	{

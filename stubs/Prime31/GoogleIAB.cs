@@ -16,7 +16,7 @@ namespace Prime31
 
 	public class GooglePurchase
 	{
-		public enum GooglePurchaseState { Purchased = 0, Canceled = 1, Refunded = 2 }
+		public enum GooglePurchaseState { Purchased = 0 }
 		public string productId;
 		public GooglePurchaseState purchaseState;
 	}

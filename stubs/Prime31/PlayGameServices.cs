@@ -7,8 +7,8 @@ using UnityEngine;
 
 namespace Prime31
 {
-	public enum GPGQuestState { UPCOMING, OPEN, ACCEPTED, COMPLETED, EXPIRED, FAILED, ACTIVE }
-	public enum GPGQuestMilestoneState { NOT_STARTED, NOT_COMPLETED, COMPLETED_NOT_CLAIMED, CLAIMED }
+	public enum GPGQuestState { ACTIVE = 3 }
+	public enum GPGQuestMilestoneState { COMPLETED_NOT_CLAIMED = 2 }
 
 	public class GPGQuestMilestone
 	{

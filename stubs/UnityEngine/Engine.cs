@@ -77,8 +77,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum KeyCode { Escape = 27 }
+	public enum TouchPhase { Began = 0, Ended = 3, Canceled = 4 }
 
 	public struct Touch
 	{
@@ -227,14 +227,13 @@ namespace UnityEngine
 	public class Light : Behaviour
 	{
 		public float intensity = 1, range = 10;
-		public Color color = new Color(1, 1, 1, 1);
 	}
 
 	public class ParticleSystem : Component
 	{
 		public Color startColor = new Color(1, 1, 1, 1);
 		public bool enableEmission = true;
-		public bool isPlaying;
+		internal bool isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
@@ -247,14 +246,14 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1, time;
-		public bool loop, mute;
+		public float volume = 1, pitch = 1;
+		public bool loop;
 		internal List<AudioClip> oneShots = new List<AudioClip>();
 		bool playing;
 
 		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; time = 0; }
-		public void Stop() { playing = false; time = 0; }
+		public void Play() { playing = true; }
+		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots.Add(clip); }
