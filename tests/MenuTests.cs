@@ -116,6 +116,10 @@ public class MenuTests : GameTest
 
 		menu.moreAppsPressed();
 		Assert.Contains("developer?id=Example+Studio", Application.openedURLs[0]);
+		Chartboost.hasFill = true;
+		MyChartboostManager.cacheMoreApps();
+		menu.moreAppsPressed();
+		Assert.Equal(new[] { "moreapps cb_more_apps" }, Chartboost.shown);
 		GeneralUtils.SendEmail("hi there & bye");
 		Assert.EndsWith("&body=hi%20there%20%26%20bye", Application.openedURLs[1]);
 	}

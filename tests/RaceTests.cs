@@ -30,6 +30,7 @@ public class RaceTests : GameTest
 		Assert.Equal("car2(Clone)", body.transform.parent.name);
 		Assert.Equal(new Color(0, 0, 1), body.renderer.materials[0].color);
 		Assert.Equal(GameState.STARTING, GameStateManager.gameState);
+		Assert.True(race.sound.audioCarEngine.isPlaying);
 		UnityHost.Run(0.35f);
 		Assert.Equal("3", race.Label("Countdown"));
 		UnityHost.Run(0.5f);
@@ -148,7 +149,10 @@ public class RaceGameOverTests : GameTest
 	[Fact]
 	public void F7_ADailyRaceEndsWithItsCashBonus()
 	{
+		SaveGameManager.saveSteeringMode("WHEEL");
 		RaceScene.Race race = RaceTests.Begin(GameMode.DAILY);
+		Assert.Equal(ControllerMode.WHEEL, GameStateManager.controllerMode);
+		Assert.True(GameObject.Find("Panel_WheelSteer").activeSelf);
 		race.hud.playWow(0, race.car.getSpeed());
 		UnityHost.Run(0.3f);
 		race.hud.playWow(0, race.car.getSpeed());

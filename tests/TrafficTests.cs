@@ -102,6 +102,7 @@ public class TrafficTests : GameTest
 		UnityHost.Run(0.6f);
 		Assert.True(ahead.getLaneSwitched());
 		Assert.Equal(1, Globals.timesHornUsed);
+		Assert.True(race.sound.audioCarHorn.isPlaying);
 		RaceScene.Press<SelektorButton>("Button_Selektor", false);
 	}
 }

@@ -50,21 +50,6 @@ public static class Game
 		typeof(SaveHelper).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
-	public static GameObject Object(string name, string tag = null)
-	{
-		GameObject go = new GameObject(name);
-		if (tag != null) go.tag = tag;
-		return go;
-	}
-
-	/// A scene object holding a component, its public scene fields filled with blank objects.
-	public static T Add<T>(string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		T component = (T)go.AddComponent(typeof(T));
-		return component;
-	}
-
 	/// Fills the component's empty public fields of scene types with blank objects named after
 	/// the fields (children of the component's object), as the inspector would hold them.
 	public static T Fill<T>(T component) where T : Component
