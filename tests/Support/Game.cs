@@ -76,6 +76,8 @@ public static class Game
 
 	public static Camera MainCamera()
 	{
-		return Object("Main Camera", "MainCamera").AddComponent<Camera>();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		return camera.AddComponent<Camera>();
 	}
 }
