@@ -39,6 +39,8 @@ public class StartTests : GameTest
 		SecureSaveGameManager.saveGoogleGFXQuality(1);
 		SecureSaveGameManager.saveHasDoubleCash(true, true);
 		SecureSaveGameManager.saveFirstPlayedDate();
+		string secure = System.IO.File.ReadAllText(System.IO.Path.Combine(Application.persistentDataPath, "sgm.dat"), System.Text.Encoding.Latin1);
+		Assert.DoesNotContain(SecureSaveGameManager.TOTAL_MONEY_NEW, secure);
 		Game.Restart();
 
 		Assert.Equal(1234, SaveGameManager.getTotalMoney());

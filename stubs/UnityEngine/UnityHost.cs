@@ -331,7 +331,7 @@ namespace UnityEngine
 				foreach (Component c in all)
 				{
 					if (c is Behaviour && ((Behaviour)c).awoken) Call((Behaviour)c, "OnDestroy", null, false);
-					if (c is MonoBehaviour) coroutines.RemoveAll(r => r.owner == c);
+					if (c is MonoBehaviour) { coroutines.RemoveAll(r => r.owner == c); invocations.RemoveAll(i => i.owner == c); }
 				}
 				foreach (Component c in all) { c.destroyed = true; c.owner.destroyed = true; objects.Remove(c.owner); }
 				go.transform.parent = null;
@@ -339,7 +339,7 @@ namespace UnityEngine
 			else if (obj is Component && !(obj is Transform))
 			{
 				Component c = (Component)obj;
-				if (c is MonoBehaviour) coroutines.RemoveAll(r => r.owner == c);
+				if (c is MonoBehaviour) { coroutines.RemoveAll(r => r.owner == c); invocations.RemoveAll(i => i.owner == c); }
 				c.owner.components.Remove(c);
 				c.destroyed = true;
 			}
