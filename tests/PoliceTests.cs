@@ -12,6 +12,7 @@ public class PoliceTests : GameTest
 		GameStateManager.selectedCarNo = 2;
 		GameStateManager.carSpeed = 90;
 		RaceScene.Race race = RaceScene.Open();
+		new GameObject("PoliceRadio").AddComponent<PoliceRadioController>();
 		return race;
 	}
 
@@ -54,6 +55,8 @@ public class PoliceTests : GameTest
 		Assert.True(GameObject.Find("Sprite_AICar1").activeSelf);
 		Assert.Null(GameObject.Find("Sprite_AICar0"));
 		Assert.Equal("100%", race.Label("Label_Suspect_Health_Percent"));
+		UnityHost.Run(2f);
+		Assert.NotEmpty(race.sound.audioPoliceRadio.oneShots);
 	}
 
 	[Fact]

@@ -57,6 +57,7 @@ public class RaceDrivingTests : GameTest
 		RaceScene.Press<GasButton>("Button_GAS", true);
 		UnityHost.Run(3f);
 		float fast = race.car.getSpeed();
+		Assert.True(race.sound.audioCarEngine.pitch > 1.1f);
 		Assert.True(fast > start + 20);
 		Assert.True(fast <= GameStateManager.getMaxSpeed());
 		RaceScene.Press<GasButton>("Button_GAS", false);

@@ -296,4 +296,29 @@ public class WorldTests : GameTest
 		Assert.False(radio.enabled);
 		Assert.EndsWith(" fps", fps.GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void F10_RainFallsOnTheRainyLevelAndThunderSounds()
+	{
+		UnityHost.AddResource("particles/my_rain", new GameObject("my_rain"));
+		foreach (string part in new[] { "body", "mat", "cam", "krom" })
+			UnityHost.AddResource("carMat/car2/car2_" + part + "_n", new Material { name = "car2_" + part + "_n" });
+		RaceScene.Race race = Drive(GameMode.SPRINT, Level.RAINY);
+		Assert.True(race.sound.audioRain.isPlaying);
+		Assert.Equal("car2_body_n", GameObject.FindGameObjectWithTag("body").renderer.materials[0].name);
+		GameObject roads = new GameObject("Roads");
+		roads.SetActive(false);
+		YolSet set = roads.AddComponent<YolSet>();
+		set.yolParcalari = new[] { new GameObject("yol0").transform, new GameObject("yol1").transform };
+		YolManager2 yol = roads.AddComponent<YolManager2>();
+		yol.yolSetleri = new[] { set };
+		yol.yolRepeats = new[] { 1 };
+		yol.yollarArasiFark = 200;
+		yol.yolFarkToPass = 100;
+		yol.rainOn = true;
+		roads.SetActive(true);
+		Assert.NotNull(GameObject.Find("my_rain(Clone)"));
+		UnityHost.Run(11f, 0.05f);
+		Assert.NotEmpty(race.sound.audioThunder.oneShots);
+	}
 }
