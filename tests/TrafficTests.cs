@@ -201,6 +201,25 @@ public class WorldTests : GameTest
 		return race;
 	}
 
+	// The level's road: a set of three pieces that YolManager2 recycles ahead of the camera.
+	static YolManager2 Road(bool snow, bool rain)
+	{
+		GameObject roads = new GameObject("Roads");
+		roads.SetActive(false);
+		YolSet set = roads.AddComponent<YolSet>();
+		set.yolParcalari = new[] { new GameObject("yol0").transform, new GameObject("yol1").transform, new GameObject("yol2").transform };
+		set.yolParcalari[0].position = new Vector3(0, 0, Camera.main.transform.position.z);
+		YolManager2 yol = roads.AddComponent<YolManager2>();
+		yol.yolSetleri = new[] { set };
+		yol.yolRepeats = new[] { 3 };
+		yol.yollarArasiFark = 200;
+		yol.yolFarkToPass = 100;
+		yol.snowOn = snow;
+		yol.rainOn = rain;
+		roads.SetActive(true);
+		return yol;
+	}
+
 	static float Z(string name) { return GameObject.Find(name).transform.position.z; }
 
 	[Fact]
@@ -266,17 +285,10 @@ public class WorldTests : GameTest
 			new GameObject(dummy);
 		new GameObject("CarSnowManager").AddComponent<CarSnowManager>();
 
-		GameObject roads = new GameObject("Roads");
+		YolManager2 yol = Road(true, false);
+		GameObject roads = yol.gameObject;
+		YolSet set = yol.yolSetleri[0];
 		roads.SetActive(false);
-		YolSet set = roads.AddComponent<YolSet>();
-		set.yolParcalari = new[] { new GameObject("yol0").transform, new GameObject("yol1").transform, new GameObject("yol2").transform };
-		set.yolParcalari[0].position = new Vector3(0, 0, Camera.main.transform.position.z);
-		YolManager2 yol = roads.AddComponent<YolManager2>();
-		yol.yolSetleri = new[] { set };
-		yol.yolRepeats = new[] { 3 };
-		yol.yollarArasiFark = 200;
-		yol.yolFarkToPass = 100;
-		yol.snowOn = true;
 		WarmUpGraphics warmUp = roads.AddComponent<WarmUpGraphics>();
 		warmUp.objects = new[] { new GameObject("warm").transform };
 		PoliceRadioController radio = roads.AddComponent<PoliceRadioController>();
@@ -306,17 +318,7 @@ public class WorldTests : GameTest
 		RaceScene.Race race = Drive(GameMode.SPRINT, Level.RAINY);
 		Assert.True(race.sound.audioRain.isPlaying);
 		Assert.Equal("car2_body_n", GameObject.FindGameObjectWithTag("body").renderer.materials[0].name);
-		GameObject roads = new GameObject("Roads");
-		roads.SetActive(false);
-		YolSet set = roads.AddComponent<YolSet>();
-		set.yolParcalari = new[] { new GameObject("yol0").transform, new GameObject("yol1").transform };
-		YolManager2 yol = roads.AddComponent<YolManager2>();
-		yol.yolSetleri = new[] { set };
-		yol.yolRepeats = new[] { 1 };
-		yol.yollarArasiFark = 200;
-		yol.yolFarkToPass = 100;
-		yol.rainOn = true;
-		roads.SetActive(true);
+		Road(false, true);
 		Assert.NotNull(GameObject.Find("my_rain(Clone)"));
 		UnityHost.Run(11f, 0.05f);
 		Assert.NotEmpty(race.sound.audioThunder.oneShots);
