@@ -19,7 +19,6 @@ namespace Boo.Lang.Runtime
 	{
 		// Boo's "+" on a string and anything else: concatenation of their text.
 		public static string op_Addition(string a, object b) { return a + b; }
-		public static string op_Addition(object a, string b) { return a + b; }
 		public static string op_Addition(string a, string b) { return a + b; }
 
 		public static bool EqualityOperator(object a, object b)
