@@ -96,7 +96,7 @@ public class GarageTests : GameTest
 	public void C4_PaintIsSavedAndALockedColourIsBoughtForThatCarOnly()
 	{
 		Money(1000);
-		Scenes.Garage g = Scenes.OpenGarage(1, -1000, 2, -1000);
+		Scenes.Garage g = Scenes.OpenGarage(1, -1000, 2, -1000, GameStateManager.POLICE_ID, -1000);
 		g.osd.gameObject.SendMessage("bluePressed");
 		Assert.Equal(1, SaveGameManager.getCurColorNoForCar(1));
 		Assert.Equal(g.osd.colors[1], g.cars[0].renderer.sharedMaterials[0].color);
@@ -114,6 +114,15 @@ public class GarageTests : GameTest
 		Assert.False(SaveGameManager.getColor4AvailableForCar(2));
 		Assert.False(g.colorLocks.lockColor4Button.activeSelf);
 		Assert.Equal(4, SaveGameManager.getCurColorNoForCar(1));
+
+		// the police car has its own colours only, while browsing too
+		g.osd.rightPressed();
+		g.osd.rightPressed();
+		Assert.False(g.osd.orangeButton.activeSelf);
+		Assert.False(g.colorLocks.lockColor3Button.activeSelf);
+		g.osd.leftPressed();
+		Assert.True(g.osd.orangeButton.activeSelf);
+		Assert.True(g.colorLocks.lockColor3Button.activeSelf);
 	}
 
 	[Fact]
@@ -144,7 +153,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C6_PlaySendsTheCarToTheRaceThroughTheLoader()
+	public void C6_PlaySendsTheCarThroughTheModeScreenToTheChosenRace()
 	{
 		SaveGameManager.saveSpeedLevelForCar(3, 1);
 		SaveGameManager.saveCurWheelNoForCar(3, 4);
@@ -160,9 +169,27 @@ public class GarageTests : GameTest
 		Assert.Equal(2, GameStateManager.selectedCarNo);
 		Assert.Equal(4, GameStateManager.carWheelNo);
 		Assert.Equal(g.osd.colors[3], GameStateManager.carColor);
-		Assert.Equal("game", GameStateManager.menuToLoad);
+		Assert.Equal("gamemode", GameStateManager.menuToLoad);
 		UnityHost.Step();
 		Assert.Equal("menu_loader", Application.loadedLevelName);
+		Scenes.Loader().gameObject.SetActive(true);
+		UnityHost.Run(0.3f);
+		Assert.Equal("gamemode", Application.loadedLevelName);
+
+		ShopManager shop;
+		GameModeOSDManager modes = Scenes.OpenGameMode(out shop);
+		modes.timeAttackPressed();
+		modes.location2Pressed();
+		UnityHost.Step();
+		Scenes.Loader().gameObject.SetActive(true);
+		UnityHost.Run(0.3f);
+		Assert.Equal("lvl2_yeni", Application.loadedLevelName);
+		RaceScene.Open();
+		GameObject body = GameObject.FindGameObjectWithTag("body");
+		Assert.Equal("car2(Clone)", body.transform.parent.name);
+		Assert.Equal(g.osd.colors[3], body.renderer.materials[0].color);
+		Assert.Equal(95f, GameStateManager.carSpeed);
+		Assert.Equal(GameMode.TIME_ATTACK, GameStateManager.gameMode);
 	}
 
 	[Fact]

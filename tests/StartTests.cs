@@ -74,27 +74,17 @@ public class StartTests : GameTest
 	[Fact]
 	public void A3_MenuLoaderShowsLoadingAndLoadsTheSelectedLevel()
 	{
-		MenuLoader loader = Loader("game");
+		GameStateManager.menuToLoad = "game";
+		MenuLoader loader = Scenes.Loader();
 		GameStateManager.selectedLevel = Level.SNOW;
 		loader.gameObject.SetActive(true);
 		Assert.Equal("LOADING...", loader.loadingText.text);
 		UnityHost.Run(0.3f);
 		Assert.Equal("lvl3_yeni", Application.loadedLevelName);
 
-		Loader("carselect_new").gameObject.SetActive(true);
+		GameStateManager.menuToLoad = "carselect_new";
+		Scenes.Loader().gameObject.SetActive(true);
 		UnityHost.Run(0.3f);
 		Assert.Equal("carselect_new", Application.loadedLevelName);
-	}
-
-	// The menu_loader scene: its camera and the loader, whose label is set in the inspector.
-	static MenuLoader Loader(string menuToLoad)
-	{
-		GameStateManager.menuToLoad = menuToLoad;
-		Game.MainCamera();
-		GameObject go = new GameObject("MenuLoader");
-		go.SetActive(false);
-		MenuLoader loader = go.AddComponent<MenuLoader>();
-		loader.loadingText = new GameObject("Loading").AddComponent<GUIText>();
-		return loader;
 	}
 }

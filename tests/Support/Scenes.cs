@@ -81,6 +81,17 @@ public static class Scenes
 		return menu;
 	}
 
+	/// The "menu_loader" scene: its camera and the loader, whose label is set in the inspector.
+	public static MenuLoader Loader()
+	{
+		Game.MainCamera();
+		GameObject go = new GameObject("MenuLoader");
+		go.SetActive(false);
+		MenuLoader loader = go.AddComponent<MenuLoader>();
+		loader.loadingText = new GameObject("Loading").AddComponent<GUIText>();
+		return loader;
+	}
+
 	/// The "gamemode" scene.
 	public static GameModeOSDManager OpenGameMode(out ShopManager shop)
 	{
@@ -139,6 +150,14 @@ public static class Scenes
 			g.osd.cars[i] = car.gameObject;
 			g.osd.copyCars[i] = new GameObject("copy" + i);
 			g.osd.platforms[i] = new GameObject("platform" + i);
+			if (car.carID == GameStateManager.POLICE_ID)
+			{
+				// the police car is painted with its own material sets, on the car and its copy
+				car.colorMaterials = car.matMaterials = car.camMaterials = car.kromMaterials = new[] { new Material() };
+				car.carTransform = car.transform;
+				car.renderer.materials = new Material[4];
+				g.osd.copyCars[i].AddComponent<Renderer>().materials = new Material[4];
+			}
 			scene.Add(car);
 		}
 		scene.AddRange(new Component[] { g.freeStuff, g.colorLocks, g.wheelLocks, g.osd });
