@@ -113,6 +113,8 @@ public class MenuTests : GameTest
 		menu.googleSignOutPressed();
 		Assert.True(menu.googleSignInButton.activeSelf);
 		Assert.False(SecureSaveGameManager.getWillAuthGoogle());
+		Game.Restart();
+		Assert.False(SecureSaveGameManager.getWillAuthGoogle());
 
 		menu.moreAppsPressed();
 		Assert.Contains("developer?id=Example+Studio", Application.openedURLs[0]);

@@ -125,6 +125,24 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void D3_ARestoreWithNothingOwnedSaysSoAndLeavesNoPendingRestore()
+	{
+		Scenes.Boot();
+		Scenes.Garage g = Scenes.OpenGarage(1, -1000);
+		g.shop.restorePurchasesPressed();
+		UnityHost.Run(0.05f);
+		Assert.Equal("No purchases to restore.", g.shop.label_purchase_fail.text);
+		Assert.True(g.shop.panel_purchase_fail.activeSelf);
+		g.shop.popupFailOkPressed();
+
+		GoogleIAB.ownedProducts.Add(Globals.REMOVE_ADS);
+		g.shop.shopPressed();
+		UnityHost.Run(0.05f);
+		Assert.False(g.shop.panel_purchase_success.activeSelf);
+		Assert.True(Globals.hasRemoveAds);
+	}
+
+	[Fact]
 	public void D3_BillingStartCreditsAStillOwnedCashPackOnce()
 	{
 		GoogleIAB.ownedProducts.Add(Globals.CASH_5X);

@@ -48,6 +48,7 @@ public class SaveHelper {
 		return values;
 	}
 
+	// Every saved value is written at once, as a game's preferences outlive a restart
 	public static void WriteToDisc() {
 		StringBuilder text = new StringBuilder();
 		foreach (KeyValuePair<string, string> pair in getValues()) {
@@ -60,14 +61,17 @@ public class SaveHelper {
 
 	public static void SaveInt(string key, int value) {
 		getValues()[key] = value.ToString(CultureInfo.InvariantCulture);
+		WriteToDisc();
 	}
 
 	public static void SaveBool(string key, bool value) {
 		getValues()[key] = value ? "1" : "0";
+		WriteToDisc();
 	}
 
 	public static void SaveFloat(string key, float value) {
 		getValues()[key] = value.ToString("R", CultureInfo.InvariantCulture);
+		WriteToDisc();
 	}
 
 	public static int LoadInt(string key, int defaultValue) {

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
@@ -247,6 +248,19 @@ public class ShopManager : MonoBehaviour
 	public virtual void productListReceived ()
 	{
 		setGUIFromWaitingToNormal();
+		// the owned items of a restore follow in the same answer; none came if the flag is still set
+		if (restoringPurchases)
+			StartCoroutine(nothingRestored());
+	}
+	
+	private IEnumerator nothingRestored ()
+	{
+		yield return null;
+		if (!restoringPurchases)
+			yield break;
+		restoringPurchases = false;
+		label_purchase_fail.text = LocalizeAtlas.getNotRestoredLabel();
+		showPopup(panel_purchase_fail, "popupFailOkPressed");
 	}
 	
 	public virtual void productListFailed ()
