@@ -13,18 +13,20 @@ public class AdsTests : GameTest
 		Chartboost.hasFill = true;
 		InterstitialAd.hasFill = true;
 		Scenes.Boot();
-		Globals.timesGamePlayedAfterAd = 2;
-		MyPopupAdsManager.showInterstitial();
-		Assert.Single(Chartboost.shown);
-		Assert.Empty(InterstitialAd.shown);
-		Assert.Equal(0f, Globals.timesGamePlayedAfterAd);
+		for (int race = 1; race <= 2; race++)
+		{
+			Scenes.OpenMenu();
+			Assert.Equal(race, Chartboost.shown.Count);
+			Assert.Equal(race - 1, InterstitialAd.shown.Count);
+			RaceScene.Race game = RaceTests.Begin(GameMode.TIME_ATTACK);
+			UnityHost.Run(100f, 0.05f);
+			UnityHost.Run(6f);
+			Assert.Equal(race, InterstitialAd.shown.Count);
+			Assert.Equal(0f, Globals.timesGamePlayedAfterAd);
+			game.hud.mainMenuPressed();
+		}
 
-		MyPopupAdsManager.cacheInterstitials();
-		MyPopupAdsManager.showInterstitial();
-		Assert.Single(Chartboost.shown);
-		Assert.Single(InterstitialAd.shown);
-
-		MyPopupAdsManager.cacheInterstitials();
+		UnityHost.Step();
 		AdOrganizer.canShowAds = false;
 		Globals.timesGamePlayedAfterAd = 2;
 		MyPopupAdsManager.showInterstitial();
@@ -32,8 +34,8 @@ public class AdsTests : GameTest
 		AdOrganizer.canShowAds = true;
 		Globals.hasRemoveAds = true;
 		MyPopupAdsManager.showInterstitial();
-		Assert.Single(Chartboost.shown);
-		Assert.Single(InterstitialAd.shown);
+		Assert.Equal(2, Chartboost.shown.Count);
+		Assert.Equal(2, InterstitialAd.shown.Count);
 	}
 
 	[Fact]

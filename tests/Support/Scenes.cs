@@ -58,6 +58,7 @@ public static class Scenes
 		new GameObject("MyChartboostManager").AddComponent<MyChartboostManager>();
 		new GameObject("MyAdColonyManager").AddComponent<MyAdColonyManager>();
 		new GameObject("MyUnityAdsManager").AddComponent<MyUnityAdsManager>();
+		new GameObject("AdOrganizer").AddComponent<AdOrganizer>();
 		new GameObject("InitAndGoToMenu").AddComponent<InitAndGoToMenu>();
 		UnityHost.Run(2.1f);
 	}
