@@ -92,15 +92,29 @@ public class AdsTests : GameTest
 		Assert.Equal(30000, PlayGameServices.scores[0].Value);
 		Assert.Equal(new[] { "ACHIEVEMENT_ID_SCORE_10000", "ACHIEVEMENT_ID_SCORE_25000" }, PlayGameServices.achievements);
 
-		MyQuestManager.incrementOvertakeEvent(3);
-		MyQuestManager.incrementOvertakeEvent(2);
-		MyQuestManager.incrementDistanceDrivenEvent(1.5f);
-		Assert.Equal(5, PlayGameServices.events["EVENT_ID_OVERTAKES"]);
-		Assert.Equal(1500, PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN"]);
+		// a time trial on snow posts what the race counted
+		SaveGameManager.saveAccelerationMode("AUTO");
+		GameStateManager.gameMode = GameMode.TIME_ATTACK;
+		GameStateManager.selectedLevel = Level.SNOW;
+		GameStateManager.selectedCarNo = 2;
+		RaceScene.Race race = RaceScene.Open();
+		UnityHost.Run(3f);
+		race.hud.playWow(0, race.car.getSpeed());
+		Globals.timesHornUsed += 2;
+		UnityHost.Run(100f, 0.05f);
+		UnityHost.Run(6f);
+		int miles = (int)(float.Parse(race.Label("Value_Miles_Driven")) * 1000);
+		Assert.Equal(1, PlayGameServices.events["EVENT_ID_OVERTAKES"]);
+		Assert.InRange(PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN"], miles - 5, miles + 5);
+		Assert.Equal(PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN"], PlayGameServices.events["EVENT_ID_DISTANCE_DRIVEN_SNOWY"]);
+		Assert.Equal(1, PlayGameServices.events["EVENT_ID_TIME_TRIAL_PLAYED"]);
+		Assert.Equal(2, PlayGameServices.events["EVENT_ID_HORN_USED"]);
+		Assert.False(PlayGameServices.events.ContainsKey("EVENT_ID_SUSPECTS_NEUTRALIZED"));
 
+		int money = SaveGameManager.getTotalMoney();
 		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "1500" });
 		GPGManager.questClaimedRewardsForQuestMilestoneEvent(new GPGQuestMilestone { rewardData = "not a number" });
-		Assert.Equal(1500, SaveGameManager.getTotalMoney());
+		Assert.Equal(money + 1500, SaveGameManager.getTotalMoney());
 
 		Application.LoadLevel("menu");
 		GPGManager.questCompletedEvent(new GPGQuest { questId = "quest1" });

@@ -63,6 +63,8 @@ public class PoliceTests : GameTest
 	public void F6_ASuspectTooFarAheadEndsTheRunAndThePolicePanelsPay()
 	{
 		RaceScene.Race race = Chase();
+		Prime31.PlayGameServices.canSignIn = true;
+		Prime31.PlayGameServices.authenticate();
 		UnityHost.Run(5.5f);
 		GameStateManager.activeAIMover.setPosZ(Camera.main.transform.position.z + 78 + 14.5f * 201);
 		UnityHost.Step();
@@ -72,5 +74,7 @@ public class PoliceTests : GameTest
 		Assert.Equal("", race.Label("Value_Earned_No_Crash_Bonus"));
 		Assert.Equal(int.Parse(race.Label("Value_Total")), SaveGameManager.getTotalMoney());
 		Assert.Equal(float.Parse(race.Label("Label_FINAL_SCORE")), SaveGameManager.getBestPoliceChaseScore());
+		Assert.Equal(0, Prime31.PlayGameServices.events["EVENT_ID_SUSPECTS_NEUTRALIZED"]);
+		Assert.False(Prime31.PlayGameServices.events.ContainsKey("EVENT_ID_TIME_TRIAL_PLAYED"));
 	}
 }
