@@ -26,7 +26,6 @@ public class AdsTests : GameTest
 			game.hud.mainMenuPressed();
 		}
 
-		UnityHost.Step();
 		AdOrganizer.canShowAds = false;
 		Globals.timesGamePlayedAfterAd = 2;
 		MyPopupAdsManager.showInterstitial();

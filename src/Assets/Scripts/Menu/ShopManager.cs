@@ -280,19 +280,15 @@ public class ShopManager : MonoBehaviour
 	
 	public virtual void purchaseFinished (string productId, bool restored)
 	{
-		if (productId == Globals.CASH_3X) {
-			addMoney(CASH_3X_AMOUNT);
-			showSuccess(LocalizeAtlas.getPurchaseSuccessLabel(CASH_3X_AMOUNT));
-		} else if (productId == Globals.CASH_4X) {
-			addMoney(CASH_4X_AMOUNT);
-			showSuccess(LocalizeAtlas.getPurchaseSuccessLabel(CASH_4X_AMOUNT));
-		} else if (productId == Globals.CASH_5X) {
-			addMoney(CASH_5X_AMOUNT);
-			showSuccess(LocalizeAtlas.getPurchaseSuccessLabel(CASH_5X_AMOUNT));
-		} else if (productId == Globals.CASH_6X) {
-			addMoney(CASH_6X_AMOUNT);
-			showSuccess(LocalizeAtlas.getPurchaseSuccessLabel(CASH_6X_AMOUNT));
-		} else if (productId == Globals.CASH_DOUBLER) {
+		if (productId == Globals.CASH_3X)
+			giveCash(CASH_3X_AMOUNT);
+		else if (productId == Globals.CASH_4X)
+			giveCash(CASH_4X_AMOUNT);
+		else if (productId == Globals.CASH_5X)
+			giveCash(CASH_5X_AMOUNT);
+		else if (productId == Globals.CASH_6X)
+			giveCash(CASH_6X_AMOUNT);
+		else if (productId == Globals.CASH_DOUBLER) {
 			giveCashDoubler();
 			showSuccess(restored ? LocalizeAtlas.getRestoreCashDoublerSuccessLabel() : LocalizeAtlas.getBuyCashDoublerSuccessLabel());
 		} else if (productId == Globals.REMOVE_ADS) {
@@ -326,6 +322,12 @@ public class ShopManager : MonoBehaviour
 			giveRemoveAds();
 		else
 			givePremiumCar1();
+	}
+	
+	private void giveCash (int amount)
+	{
+		addMoney(amount);
+		showSuccess(LocalizeAtlas.getPurchaseSuccessLabel(amount));
 	}
 	
 	private void giveCashDoubler ()
