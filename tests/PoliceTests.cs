@@ -69,6 +69,8 @@ public class PoliceTests : GameTest
 		GameStateManager.activeAIMover.setPosZ(Camera.main.transform.position.z + 78 + 14.5f * 201);
 		UnityHost.Step();
 		Assert.Equal(GameState.FINISHED, GameStateManager.gameState);
+		Scenes.Press(KeyCode.Escape);
+		Assert.Null(GameObject.Find("Panel_Buttons"));
 		UnityHost.Run(8f);
 		Assert.Equal("0", race.Label("Value_Neutralized_Suspects"));
 		Assert.Equal("", race.Label("Value_Earned_No_Crash_Bonus"));

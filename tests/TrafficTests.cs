@@ -85,6 +85,9 @@ public class TrafficTests : GameTest
 		GameStateManager.leftHandTrafficEnabled = true;
 		spawner.SpawnCar(cars[2], 3, 60, 900);
 		Assert.Equal(-1, cars[2].getDirection());
+		cars[0].reset();
+		spawner.SpawnCar(cars[0], 2, 60, 1000);
+		Assert.Equal(3, cars[0].findLaneToSwitch());
 	}
 
 	[Fact]

@@ -28,6 +28,7 @@ namespace GoogleMobileAds.Api
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 		public void LoadAd(AdRequest request) { loaded = hasFill; }
 		public bool IsLoaded() { return loaded; }
+		public void Destroy() { loaded = false; }
 
 		public void Show()
 		{
@@ -52,5 +53,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request) { loaded = true; visible = true; }
 		public void Show() { visible = true; }
 		public void Hide() { visible = false; }
+		public void Destroy() { banners.Remove(this); }
 	}
 }

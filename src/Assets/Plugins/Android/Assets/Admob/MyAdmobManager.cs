@@ -14,6 +14,7 @@ public class MyAdmobManager : MonoBehaviour {
 	public static void requestInterstitial()
 	{
 		if(Globals.hasRemoveAds) return;
+		if(interstitial != null) interstitial.Destroy();
 		interstitial = new InterstitialAd(INTERSTITIAL_ID_ANDROID);
 		interstitial.LoadAd(new AdRequest.Builder().Build());
 	}
@@ -37,7 +38,7 @@ public class MyAdmobManager : MonoBehaviour {
 		if(Globals.hasRemoveAds) return;
 		if(topBanner == null || requestNew)
 		{
-			if(topBanner != null) topBanner.Hide();
+			if(topBanner != null) topBanner.Destroy();
 			topBanner = new BannerView(BANNER_ID_ANDROID, AdSize.SmartBanner, AdPosition.Top);
 			topBanner.LoadAd(new AdRequest.Builder().Build());
 		}
