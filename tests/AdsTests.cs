@@ -1,4 +1,4 @@
-// Jobs G1–G3: ads between games, rewarded videos, Play Games.
+// Ads between games, rewarded videos, Play Games.
 using Prime31;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -8,7 +8,7 @@ using Xunit;
 public class AdsTests : GameTest
 {
 	[Fact]
-	public void G1_InterstitialsTakeTurnsAndNoneShowWithRemoveAdsOrWhenTheOrganizerSaysNo()
+	public void InterstitialsTakeTurnsAndNoneShowWithRemoveAdsOrWhenTheOrganizerSaysNo()
 	{
 		Chartboost.hasFill = true;
 		InterstitialAd.hasFill = true;
@@ -38,7 +38,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void G2_VideosAlternateNetworksAndTheFinishPaysTheScenesManager()
+	public void VideosAlternateNetworksAndTheFinishPaysTheScenesManager()
 	{
 		Scenes.Boot();
 		AdColony.videoAvailable = true;
@@ -60,7 +60,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void G2_WithNoVideoNothingIsShown()
+	public void WithNoVideoNothingIsShown()
 	{
 		Scenes.Boot();
 		ShopManager shop;
@@ -77,7 +77,7 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void G3_SignInEventsScoresQuestsAndRewards()
+	public void SignInEventsScoresQuestsAndRewards()
 	{
 		Scenes.Boot();
 		Assert.False(SecureSaveGameManager.getWillAuthGoogle());

@@ -1,11 +1,11 @@
-// Jobs E1–E4: the game mode and location screen ("gamemode").
+// The game mode and location screen ("gamemode").
 using UnityEngine;
 using Xunit;
 
 public class GameModeTests : GameTest
 {
 	[Fact]
-	public void E1_ModeButtonsSetTheModeAndSlideToTheLocations()
+	public void ModeButtonsSetTheModeAndSlideToTheLocations()
 	{
 		ShopManager shop;
 		GameModeOSDManager modes = Scenes.OpenGameMode(out shop);
@@ -27,7 +27,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E1_RelaxSavesTheChosenTrafficDensity()
+	public void RelaxSavesTheChosenTrafficDensity()
 	{
 		ShopManager shop;
 		GameModeOSDManager modes = Scenes.OpenGameMode(out shop);
@@ -44,7 +44,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E1_PoliceWithoutThePoliceCarLeadsToTheGarage()
+	public void PoliceWithoutThePoliceCarLeadsToTheGarage()
 	{
 		GameStateManager.selectedCarNo = 3;
 		ShopManager shop;
@@ -66,7 +66,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E2_ALocationStartsTheRaceThroughTheLoader()
+	public void ALocationStartsTheRaceThroughTheLoader()
 	{
 		ShopManager shop;
 		GameModeOSDManager modes = Scenes.OpenGameMode(out shop);
@@ -77,7 +77,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E3_ALockedLocationIsBoughtWithTheMoney()
+	public void ALockedLocationIsBoughtWithTheMoney()
 	{
 		SaveGameManager.saveTotalMoney(20000, true);
 		ShopManager shop;
@@ -96,7 +96,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E3_WithoutTheMoneyTheNeedCashPopupShowsTheShortfall()
+	public void WithoutTheMoneyTheNeedCashPopupShowsTheShortfall()
 	{
 		SaveGameManager.saveTotalMoney(1000, true);
 		ShopManager shop;
@@ -112,7 +112,7 @@ public class GameModeTests : GameTest
 	}
 
 	[Fact]
-	public void E4_BestScoresShowAndBackGoesToTheGarage()
+	public void BestScoresShowAndBackGoesToTheGarage()
 	{
 		SaveGameManager.saveBestSprintScoreNormal(1234);
 		SaveGameManager.saveBestTimeAttackScoreNormal(567);

@@ -1,4 +1,4 @@
-// Jobs C1–C8: the garage ("carselect_new").
+// The garage ("carselect_new").
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +7,7 @@ public class GarageTests : GameTest
 	static void Money(int amount) { SaveGameManager.saveTotalMoney(amount, true); }
 
 	[Fact]
-	public void C1_NextAndPreviousShowPriceOrStatsAndSaveTheLastCar()
+	public void NextAndPreviousShowPriceOrStatsAndSaveTheLastCar()
 	{
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000, 2, 5000);
 		Assert.Equal("60", g.osd.value_curSpeed.text);
@@ -27,7 +27,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C2_BuyingACarAsksThenTakesThePriceAndSavesItOwned()
+	public void BuyingACarAsksThenTakesThePriceAndSavesItOwned()
 	{
 		Money(6000);
 		SaveGameManager.saveLastSelectedCarNo(1);
@@ -50,7 +50,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C2_WithoutEnoughMoneyTheNeedCashPopupShowsTheShortfall()
+	public void WithoutEnoughMoneyTheNeedCashPopupShowsTheShortfall()
 	{
 		Money(2000);
 		SaveGameManager.saveLastSelectedCarNo(1);
@@ -68,7 +68,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C3_UpgradesCostTwoToTheLevelTimesBaseUntilMaxedOut()
+	public void UpgradesCostTwoToTheLevelTimesBaseUntilMaxedOut()
 	{
 		Money(10000);
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000);
@@ -93,7 +93,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C4_PaintIsSavedAndALockedColourIsBoughtForThatCarOnly()
+	public void PaintIsSavedAndALockedColourIsBoughtForThatCarOnly()
 	{
 		Money(1000);
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000, 2, -1000, GameStateManager.POLICE_ID, -1000);
@@ -126,7 +126,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C5_WheelsAreSavedSentToTheRaceAndLocksFollowTheCar()
+	public void WheelsAreSavedSentToTheRaceAndLocksFollowTheCar()
 	{
 		Money(2000);
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000, 2, -1000);
@@ -153,7 +153,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C6_PlaySendsTheCarThroughTheModeScreenToTheChosenRace()
+	public void PlaySendsTheCarThroughTheModeScreenToTheChosenRace()
 	{
 		SaveGameManager.saveSpeedLevelForCar(3, 1);
 		SaveGameManager.saveCurWheelNoForCar(3, 4);
@@ -193,7 +193,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C7_EscapeClosesTheOpenPopupThenGoesBackToTheMenu()
+	public void EscapeClosesTheOpenPopupThenGoesBackToTheMenu()
 	{
 		Money(9000);
 		SaveGameManager.saveLastSelectedCarNo(1);
@@ -210,7 +210,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void C8_LikeAndFollowPayOnceAndAFullVideoPays500()
+	public void LikeAndFollowPayOnceAndAFullVideoPays500()
 	{
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000);
 		g.freeStuff.gameObject.SendMessage("fbLikeButtonPressed");
@@ -242,7 +242,7 @@ public class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void B7_ASecondOkWithinTheDebounceIsIgnored()
+	public void ASecondOkWithinTheDebounceIsIgnored()
 	{
 		Money(10000);
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000);

@@ -1,4 +1,4 @@
-// Jobs B1–B6 and D5: the main menu, its options, links, language and sound.
+// The main menu, its options, links, language and sound.
 using System;
 using Prime31;
 using UnityEngine;
@@ -9,7 +9,7 @@ public class MenuTests : GameTest
 	static SoundManager Sound() { return GameObject.Find("SoundManager").GetComponent<SoundManager>(); }
 
 	[Fact]
-	public void B1_MenuOpensWithAdsSignInButtonsAndSavedVolumes()
+	public void MenuOpensWithAdsSignInButtonsAndSavedVolumes()
 	{
 		Chartboost.hasFill = true;
 		GoogleMobileAds.Api.InterstitialAd.hasFill = true;
@@ -29,7 +29,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B1_WithRemoveAdsTheButtonIsHiddenAndNoAdShows()
+	public void WithRemoveAdsTheButtonIsHiddenAndNoAdShows()
 	{
 		Chartboost.hasFill = true;
 		SecureSaveGameManager.saveHasRemoveAds(true, true);
@@ -41,7 +41,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B2_OptionsChangeVolumesCycleControlsAndSaveOnBack()
+	public void OptionsChangeVolumesCycleControlsAndSaveOnBack()
 	{
 		MManager menu = Scenes.OpenMenu();
 		GameStateManager.controllerMode = ControllerMode.ANALOG;
@@ -75,7 +75,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B3_PlayGoesToTheGarageAndEscapeOpensAndClosesTheExitDialog()
+	public void PlayGoesToTheGarageAndEscapeOpensAndClosesTheExitDialog()
 	{
 		MManager menu = Scenes.OpenMenu();
 		Scenes.Press(KeyCode.Escape);
@@ -92,7 +92,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B4_SignInAndOutLeaderboardsAndLinks()
+	public void SignInAndOutLeaderboardsAndLinks()
 	{
 		Scenes.Boot();
 		MManager menu = Scenes.OpenMenu();
@@ -127,7 +127,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B5_TheSavedLanguageOrTheMappedSystemLanguageIsUsed()
+	public void TheSavedLanguageOrTheMappedSystemLanguageIsUsed()
 	{
 		Application.language = SystemLanguage.Turkish;
 		Scenes.OpenMenu();
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B5_AnUnmappedSystemLanguageFallsBackToEnglish()
+	public void AnUnmappedSystemLanguageFallsBackToEnglish()
 	{
 		Application.language = SystemLanguage.Unknown;
 		Localization.language = "Arabic";
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void B6_MenuMusicLoopsAcrossLevelsAndRacesPlayAnotherTrack()
+	public void MenuMusicLoopsAcrossLevelsAndRacesPlayAnotherTrack()
 	{
 		AudioClip menuClip = UnityHost.AddResource("music/menu1", new AudioClip());
 		for (int i = 1; i <= 4; i++) UnityHost.AddResource("music/" + i, new AudioClip { name = "" + i });
@@ -183,7 +183,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void D5_RemoveAdsFromTheMenuIsGrantedOnlyWhenPaid()
+	public void RemoveAdsFromTheMenuIsGrantedOnlyWhenPaid()
 	{
 		Scenes.Boot();
 		MManager menu = Scenes.OpenMenu();

@@ -1,4 +1,4 @@
-// Job F6: the police chase.
+// The police chase.
 using UnityEngine;
 using Xunit;
 
@@ -19,7 +19,7 @@ public class PoliceTests : GameTest
 	static GameObject Trigger(string side) { return GameStateManager.activeAIMover.transform.Find(side).gameObject; }
 
 	[Fact]
-	public void F6_RammingNeutralisesTheSuspectAndTheNextOneComes()
+	public void RammingNeutralisesTheSuspectAndTheNextOneComes()
 	{
 		RaceScene.Race race = Chase();
 		Assert.Equal(750f, GameStateManager.activeAICar.transform.position.z);
@@ -60,7 +60,7 @@ public class PoliceTests : GameTest
 	}
 
 	[Fact]
-	public void F6_ASuspectTooFarAheadEndsTheRunAndThePolicePanelsPay()
+	public void ASuspectTooFarAheadEndsTheRunAndThePolicePanelsPay()
 	{
 		RaceScene.Race race = Chase();
 		Prime31.PlayGameServices.canSignIn = true;

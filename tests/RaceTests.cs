@@ -1,4 +1,4 @@
-// Jobs F1, F2, F4, F7, F8, F9: the race.
+// The race.
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +23,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void F1_TheCarSpawnsAndTheCountdownStartsTheRace()
+	public void TheCarSpawnsAndTheCountdownStartsTheRace()
 	{
 		RaceScene.Race race = Start();
 		GameObject body = GameObject.FindGameObjectWithTag("body");
@@ -44,7 +44,7 @@ public class RaceTests : GameTest
 public class RaceDrivingTests : GameTest
 {
 	[Fact]
-	public void F2_GasBrakeAndSteeringMoveTheCarUntilTheRoadEdge()
+	public void GasBrakeAndSteeringMoveTheCarUntilTheRoadEdge()
 	{
 		SaveGameManager.saveSteeringMode("TOUCH");
 		SaveGameManager.saveAccelerationMode("MANUAL");
@@ -78,7 +78,7 @@ public class RaceDrivingTests : GameTest
 	}
 
 	[Fact]
-	public void F2_TiltAndAutomaticGasComeFromTheSave()
+	public void TiltAndAutomaticGasComeFromTheSave()
 	{
 		SaveGameManager.saveSteeringMode("TILT");
 		SaveGameManager.saveAccelerationMode("AUTO");
@@ -94,7 +94,7 @@ public class RaceDrivingTests : GameTest
 public class RaceScoreTests : GameTest
 {
 	[Fact]
-	public void F4_SpeedOvertakesCombosAndTheOppositeLaneScore()
+	public void SpeedOvertakesCombosAndTheOppositeLaneScore()
 	{
 		SaveGameManager.saveAccelerationMode("AUTO");
 		GameStateManager.carSpeed = 70;
@@ -121,7 +121,7 @@ public class RaceScoreTests : GameTest
 public class RaceGameOverTests : GameTest
 {
 	[Fact]
-	public void F7_TimeUpCountsTheResultsAndSavesMoneyAndTheModesBest()
+	public void TimeUpCountsTheResultsAndSavesMoneyAndTheModesBest()
 	{
 		SaveGameManager.saveAccelerationMode("AUTO");
 		SaveGameManager.saveTotalMoney(1000, true);
@@ -148,7 +148,7 @@ public class RaceGameOverTests : GameTest
 	}
 
 	[Fact]
-	public void F7_ADailyRaceEndsWithItsCashBonus()
+	public void ADailyRaceEndsWithItsCashBonus()
 	{
 		SaveGameManager.saveSteeringMode("WHEEL");
 		RaceScene.Race race = RaceTests.Begin(GameMode.DAILY);
@@ -169,7 +169,7 @@ public class RaceGameOverTests : GameTest
 public class RacePauseTests : GameTest
 {
 	[Fact]
-	public void F8_PauseOptionsAndResumeWithACountdown()
+	public void PauseOptionsAndResumeWithACountdown()
 	{
 		SaveGameManager.saveAccelerationMode("MANUAL");
 		RaceScene.Race race = RaceTests.Begin();
@@ -195,7 +195,7 @@ public class RacePauseTests : GameTest
 	}
 
 	[Fact]
-	public void F8_RestartMainMenuAndGarageGoThroughTheLoader()
+	public void RestartMainMenuAndGarageGoThroughTheLoader()
 	{
 		RaceScene.Race race = RaceTests.Begin();
 		race.hud.pausePressed();
@@ -218,7 +218,7 @@ public class RacePauseTests : GameTest
 public class RaceRewardTests : GameTest
 {
 	[Fact]
-	public void F9_AFullyWatchedVideoPays500AndShareAndLeaderboardsWork()
+	public void AFullyWatchedVideoPays500AndShareAndLeaderboardsWork()
 	{
 		Scenes.Boot();
 		AdColony.videoAvailable = true;
@@ -245,7 +245,7 @@ public class RaceRewardTests : GameTest
 	}
 
 	[Fact]
-	public void D4_TheRacesCashDoublerOfferOpensWithTheStoresAnswer()
+	public void TheRacesCashDoublerOfferOpensWithTheStoresAnswer()
 	{
 		Prime31.GoogleIAB.storeProducts.Add(new Prime31.GoogleSkuInfo { productId = Globals.CASH_DOUBLER, price = "$1.99" });
 		Scenes.Boot();

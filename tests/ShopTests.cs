@@ -1,4 +1,4 @@
-// Jobs D1–D3: the shop and purchases through the billing stand-in.
+// The shop and purchases through the billing stand-in.
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -21,7 +21,7 @@ public class ShopTests : GameTest
 	static MyIABGUIManager Iab() { return GameObject.Find("MyIABGUIManager").GetComponent<MyIABGUIManager>(); }
 
 	[Fact]
-	public void D1_TheStoresPricesFillTheShop()
+	public void TheStoresPricesFillTheShop()
 	{
 		Scenes.Garage g = OpenShop();
 		Assert.True(g.shop.panel_shop.activeSelf);
@@ -32,7 +32,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D1_WithoutBillingTheNoPaymentsPopupShows()
+	public void WithoutBillingTheNoPaymentsPopupShows()
 	{
 		GoogleIAB.billingSupported = false;
 		Scenes.Garage g = OpenShop();
@@ -41,7 +41,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D2_AnUnpaidPurchaseShowsTheFailPopupAndGrantsNothing()
+	public void AnUnpaidPurchaseShowsTheFailPopupAndGrantsNothing()
 	{
 		Scenes.Garage g = OpenShop();
 		Scenes.Button<BuyButton3X>("Buy_3X");
@@ -60,7 +60,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D2_PaidPurchasesAreGrantedAndSavedOnce()
+	public void PaidPurchasesAreGrantedAndSavedOnce()
 	{
 		Scenes.Garage g = OpenShop();
 		GoogleIAB.willPay = true;
@@ -85,7 +85,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D2_APaidPremiumCarIsOwnedInTheGarage()
+	public void APaidPremiumCarIsOwnedInTheGarage()
 	{
 		GoogleIAB.storeProducts.Add(new GoogleSkuInfo { productId = Globals.PREMIUM_CAR_1, price = "4,99 €" });
 		Scenes.Boot();
@@ -107,7 +107,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D3_RestoreSavesWhatIsOwned()
+	public void RestoreSavesWhatIsOwned()
 	{
 		Scenes.Boot();
 		GoogleIAB.ownedProducts.AddRange(new[] { Globals.CASH_DOUBLER, Globals.REMOVE_ADS, Globals.PREMIUM_CAR_1 });
@@ -125,7 +125,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D3_ARestoreWithNothingOwnedSaysSoAndLeavesNoPendingRestore()
+	public void ARestoreWithNothingOwnedSaysSoAndLeavesNoPendingRestore()
 	{
 		Scenes.Boot();
 		Scenes.Garage g = Scenes.OpenGarage(1, -1000);
@@ -143,7 +143,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void D3_BillingStartCreditsAStillOwnedCashPackOnce()
+	public void BillingStartCreditsAStillOwnedCashPackOnce()
 	{
 		GoogleIAB.ownedProducts.Add(Globals.CASH_5X);
 		Scenes.Boot();

@@ -1,4 +1,4 @@
-// Jobs A1–A3: the app's start, the saves, the scene change.
+// The app's start, the saves, the scene change.
 using System;
 using UnityEngine;
 using Xunit;
@@ -6,7 +6,7 @@ using Xunit;
 public class StartTests : GameTest
 {
 	[Fact]
-	public void A1_FirstRunSavesDateStartsBillingAndLoadsMenuAfterTwoSeconds()
+	public void FirstRunSavesDateStartsBillingAndLoadsMenuAfterTwoSeconds()
 	{
 		SecureSaveGameManager.saveHasRemoveAds(true, true);
 		Game.Restart();
@@ -24,7 +24,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void A2_EveryKindOfValueSurvivesARestart()
+	public void EveryKindOfValueSurvivesARestart()
 	{
 		SaveGameManager.saveTotalMoney(1234, true);
 		SaveGameManager.saveAvailableForCar(7, true, true);
@@ -59,7 +59,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void A2_MoneyNeverGoesBelowZeroAndLegacyPlayersUseTheOldKeys()
+	public void MoneyNeverGoesBelowZeroAndLegacyPlayersUseTheOldKeys()
 	{
 		SaveGameManager.saveTotalMoney(-50, true);
 		Assert.Equal(0, SaveGameManager.getTotalMoney());
@@ -72,7 +72,7 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
-	public void A3_MenuLoaderShowsLoadingAndLoadsTheSelectedLevel()
+	public void MenuLoaderShowsLoadingAndLoadsTheSelectedLevel()
 	{
 		GameStateManager.menuToLoad = "game";
 		MenuLoader loader = Scenes.Loader();

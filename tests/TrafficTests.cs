@@ -1,4 +1,4 @@
-// Jobs F3, F5, F10: traffic, crashes and the race world.
+// Traffic, crashes and the race world.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -27,7 +27,7 @@ public class TrafficTests : GameTest
 	}
 
 	[Fact]
-	public void F3_TrafficSpawnsAheadInTheLanesAndIsRecycledBehind()
+	public void TrafficSpawnsAheadInTheLanesAndIsRecycledBehind()
 	{
 		RaceScene.Race race = Drive(DifficultyMode.TEK_YON, 3);
 		UnityHost.Run(0.5f);
@@ -46,7 +46,7 @@ public class TrafficTests : GameTest
 	}
 
 	[Fact]
-	public void F3_ASlowerCarAheadMakesTheFollowerBrakeAndChangeLaneWithItsBlinker()
+	public void ASlowerCarAheadMakesTheFollowerBrakeAndChangeLaneWithItsBlinker()
 	{
 		RaceScene.Race race = Drive(DifficultyMode.TEK_YON, 2);
 		RandomCarSpawner spawner = GameObject.Find("RandomCarSpawner").GetComponent<RandomCarSpawner>();
@@ -70,7 +70,7 @@ public class TrafficTests : GameTest
 	}
 
 	[Fact]
-	public void F3_TwoWayTrafficComesTowardsTheCarOnItsSide()
+	public void TwoWayTrafficComesTowardsTheCarOnItsSide()
 	{
 		Drive(DifficultyMode.CIFT_YON, 3);
 		RandomCarSpawner spawner = GameObject.Find("RandomCarSpawner").GetComponent<RandomCarSpawner>();
@@ -91,7 +91,7 @@ public class TrafficTests : GameTest
 	}
 
 	[Fact]
-	public void F3_TheHornPushesTheCarAheadOutOfTheLane()
+	public void TheHornPushesTheCarAheadOutOfTheLane()
 	{
 		RaceScene.Race race = Drive(DifficultyMode.TEK_YON, 1);
 		RandomCarSpawner spawner = GameObject.Find("RandomCarSpawner").GetComponent<RandomCarSpawner>();
@@ -135,7 +135,7 @@ public class CrashTests : GameTest
 	}
 
 	[Fact]
-	public void F5_AHardHitCrashesThenTheCarRespawnsBlinking()
+	public void AHardHitCrashesThenTheCarRespawnsBlinking()
 	{
 		RaceScene.Race race = Drive(true);
 		TrafficMover traffic = Ahead(race, race.car.getSpeed() - 40);
@@ -155,7 +155,7 @@ public class CrashTests : GameTest
 	}
 
 	[Fact]
-	public void F5_SideHitsSlowTheCarAndARearBumpCapsItsSpeed()
+	public void SideHitsSlowTheCarAndARearBumpCapsItsSpeed()
 	{
 		RaceScene.Race race = Drive(true);
 		float speed = race.car.getSpeed();
@@ -174,7 +174,7 @@ public class CrashTests : GameTest
 	}
 
 	[Fact]
-	public void F5_ASprintEndsOnACrashWithoutAnExtraLife()
+	public void ASprintEndsOnACrashWithoutAnExtraLife()
 	{
 		RaceScene.Race race = Drive(false);
 		race.hud.playWow(0, race.car.getSpeed());
@@ -226,7 +226,7 @@ public class WorldTests : GameTest
 	static float Z(string name) { return GameObject.Find(name).transform.position.z; }
 
 	[Fact]
-	public void F10_CameraWheelsShadowAndSkidsFollowTheCar()
+	public void CameraWheelsShadowAndSkidsFollowTheCar()
 	{
 		RaceScene.Race race = Drive();
 		GameObject shadow = new GameObject("shadow");
@@ -254,7 +254,7 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void F10_BlinkersBlinkAndSirensAlternate()
+	public void BlinkersBlinkAndSirensAlternate()
 	{
 		RaceScene.Race race = Drive(GameMode.DAILY);
 		GameObject blinkerObject = new GameObject("signal");
@@ -277,7 +277,7 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void F10_TheRoadRecyclesAheadWithSnowAndTheWorldsHelpers()
+	public void TheRoadRecyclesAheadWithSnowAndTheWorldsHelpers()
 	{
 		UnityHost.AddResource("particles/snow_low_2", new GameObject("snow_low_2"));
 		UnityHost.AddResource("particles/particle_snow_splash", new GameObject("particle_snow_splash"));
@@ -313,7 +313,7 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void F10_RainFallsOnTheRainyLevelAndThunderSounds()
+	public void RainFallsOnTheRainyLevelAndThunderSounds()
 	{
 		UnityHost.AddResource("particles/my_rain", new GameObject("my_rain"));
 		foreach (string part in new[] { "body", "mat", "cam", "krom" })
